@@ -2,6 +2,11 @@ namespace Calbelia.Doco { namespace Wrapper {
 
 public class Dongle : Calbelia.Doco.Wrapper.Device
 {
+	public unsafe Dongle (NativeDongle* native)
+		: base(Calbelia.Doco.Wrapper.Marshal.ToManaged(&native->address))
+	{
+		m_native = native;
+	}
 	/// <summary>
 	/// Clears the field before freeing, so a second call does nothing.
 	/// </summary>
@@ -38,14 +43,14 @@ public class Dongle : Calbelia.Doco.Wrapper.Device
 	{
 		get
 		{
-			return Calbelia.Runtime.InteropServices.MarshalServices.ToManaged(NativeMethods.GetString(&m_native->name));
+			return Calbelia.Doco.Wrapper.Marshal.ToManaged(NativeMethods.GetString(&m_native->name));
 		}
 	}
 	public unsafe string FirmwareVersion
 	{
 		get
 		{
-			return Calbelia.Runtime.InteropServices.MarshalServices.ToManaged(NativeMethods.GetString(&m_native->firmwareVersion));
+			return Calbelia.Doco.Wrapper.Marshal.ToManaged(NativeMethods.GetString(&m_native->firmwareVersion));
 		}
 	}
 	protected override void Dispose ([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)

@@ -2,6 +2,13 @@ namespace Calbelia.Doco { namespace Wrapper {
 
 public class Satellite : Calbelia.Doco.Wrapper.Device
 {
+	public unsafe Satellite (NativeSatellite* native)
+		: base(Calbelia.Doco.Wrapper.Marshal.ToManaged(&native->address))
+	{
+		m_masterAddress = Calbelia.Doco.Wrapper.Marshal.ToManaged(&native->masterAddress);
+		m_native = native;
+		native->handle = (long)System.Runtime.InteropServices.GCHandle.ToIntPtr(System.Runtime.InteropServices.GCHandle.Alloc(this));
+	}
 	/// <summary>
 	/// Frees the GCHandle kept in the native record and zeroes it before deleting the record. The
 	/// field is cleared first, so repeat calls do nothing.
