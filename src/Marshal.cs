@@ -4,15 +4,11 @@ public unsafe class Marshal
 {
 	public static string ToManaged (sbyte* s)
 	{
-		System.IntPtr p;
-		p = new System.IntPtr(s);
-		return System.Runtime.InteropServices.Marshal.PtrToStringAnsi(p);
+		return System.Runtime.InteropServices.Marshal.PtrToStringAnsi(new System.IntPtr(s));
 	}
 	public static string ToManaged (char* s)
 	{
-		System.IntPtr p;
-		p = new System.IntPtr(s);
-		return System.Runtime.InteropServices.Marshal.PtrToStringUni(p);
+		return System.Runtime.InteropServices.Marshal.PtrToStringUni(new System.IntPtr(s));
 	}
 	/// <summary>
 	/// An empty list yields an empty array, never null. Each address is 6 bytes copied into its own
@@ -20,23 +16,18 @@ public unsafe class Marshal
 	/// </summary>
 	public static Calbelia.IO.Bluetooth.Address[] ToManaged (CBtAddresses* addresses)
 	{
-		Calbelia.IO.Bluetooth.Address[] managed;
 		int count = addresses->count;
 		if (count == 0)
 		{
 			return new Calbelia.IO.Bluetooth.Address[0];
 		}
-		managed = new Calbelia.IO.Bluetooth.Address[count];
+		Calbelia.IO.Bluetooth.Address[] managed = new Calbelia.IO.Bluetooth.Address[count];
 		for (int i = 0; i < count; i++)
 		{
 			byte* address = (byte*)addresses + i * 6;
 			byte[] unmanagedBytes = new byte[6];
-			System.IntPtr p;
-			p = new System.IntPtr(address);
-			System.Runtime.InteropServices.Marshal.Copy(p, unmanagedBytes, 0, 6);
-			{
-				managed[i] = new Calbelia.IO.Bluetooth.Address(unmanagedBytes);
-			}
+			System.Runtime.InteropServices.Marshal.Copy(new System.IntPtr(address), unmanagedBytes, 0, 6);
+			managed[i] = new Calbelia.IO.Bluetooth.Address(unmanagedBytes);
 		}
 		return managed;
 	}
@@ -46,14 +37,9 @@ public unsafe class Marshal
 	public static Calbelia.IO.Bluetooth.Address ToManaged (RawAddress* address)
 	{
 		byte[] unmanagedBytes = new byte[6];
-		Calbelia.IO.Bluetooth.Address managed;
-		System.IntPtr p;
-		p = new System.IntPtr(address);
-		System.Runtime.InteropServices.Marshal.Copy(p, unmanagedBytes, 0, 6);
-		managed = new Calbelia.IO.Bluetooth.Address(unmanagedBytes);
-		return managed;
+		System.Runtime.InteropServices.Marshal.Copy(new System.IntPtr(address), unmanagedBytes, 0, 6);
+		return new Calbelia.IO.Bluetooth.Address(unmanagedBytes);
 	}
-
 }
 
 }} // Calbelia.Doco.Wrapper
