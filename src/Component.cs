@@ -15,7 +15,7 @@ public class Component : System.IDisposable
 		[return : System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		get
 		{
-			return m_disposed == 0 ? false : true;
+			return m_disposed != 0;
 		}
 	}
 	/// <summary>
