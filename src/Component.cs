@@ -12,7 +12,6 @@ public class Component : System.IDisposable
 	}
 	public bool Disposed
 	{
-		[return : System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
 		get
 		{
 			return m_disposed != 0;
@@ -44,7 +43,7 @@ public class Component : System.IDisposable
 	/// <summary>
 	/// Only the disposing path sets the flag, so a call from a finalizer leaves Disposed false.
 	/// </summary>
-	protected virtual void Dispose ([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	protected virtual void Dispose (bool disposing)
 	{
 		if (disposing)
 			System.Threading.Interlocked.CompareExchange(ref m_disposed, 1, 0);

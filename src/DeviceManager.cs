@@ -37,7 +37,7 @@ public partial class DeviceManager : Calbelia.Doco.Wrapper.Component
 	/// DestroyNative runs first, and the finally still marks the object disposed if it throws. The
 	/// finalizer path leaves native memory untouched.
 	/// </summary>
-	protected override void Dispose ([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	protected override void Dispose (bool disposing)
 	{
 		if (disposing)
 		{

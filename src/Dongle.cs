@@ -53,7 +53,7 @@ public class Dongle : Calbelia.Doco.Wrapper.Device
 			return Calbelia.Doco.Wrapper.Marshal.ToManaged(NativeMethods.GetString(&m_native->firmwareVersion));
 		}
 	}
-	protected override void Dispose ([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	protected override void Dispose (bool disposing)
 	{
 		if (disposing)
 		{

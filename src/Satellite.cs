@@ -31,7 +31,7 @@ public class Satellite : Calbelia.Doco.Wrapper.Device
 			return m_masterAddress;
 		}
 	}
-	protected override void Dispose ([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+	protected override void Dispose (bool disposing)
 	{
 		if (disposing)
 		{
